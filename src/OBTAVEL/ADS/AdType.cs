@@ -1,0 +1,10 @@
+namespace OBTAVEL.ADS
+{
+	public enum AdType
+	{
+		Banner,
+		Native,
+		Interstitial,
+		Rewarded
+	}
+}
