@@ -321,6 +321,7 @@ public static partial class ManagerGoogle
 
         // The deferred close runs fail through RewardedFailDelayed, so fail is not called here
         // directly.
+        on_rewarded_fail += fail;
         NextFrameCall.Add(ADS.AdsInterop.RewardedClosed);
         return false;
     }
