@@ -25,7 +25,7 @@ namespace OBTAVEL.SceneManagement
 		public static void LoadScene(string target_scene)
 		{
 			var current_scene = GetCurrentSceneName();
-			foreach (var offer in offers.OrderByDescending(each => each.priority).ToList())
+			foreach (var offer in offers.OrderByDescending(each => each.priority))
 			{
 				if (offer.IsValid() && offer.TryShow(current_scene, target_scene) == OfferReply.Processed)
 					break;
