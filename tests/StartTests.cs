@@ -36,7 +36,7 @@ public class StartTests
 
 		AwakeStatic.AwakeAll();
 		World.Frames(1);
-		var network = new AdNetworkStandIn();
+		new AdNetworkStandIn();
 		World.Frames(1);
 		Assert.Equal(0, events);
 		World.Frames(1);
