@@ -350,9 +350,8 @@ public static partial class ManagerGoogle
         if (IsDisplayedInterstitial())
         {
             LogMessage("Interstitial ad already displayed, subscribed to current shown.");
-            // An interstitial has no fail path; success is tied to its close, and the handler
-            // stays subscribed afterwards.
-            OnInterstitialClosed += successful;
+            // An interstitial has no fail path; success is tied to its close.
+            SubscribeToNextInterstitialClose(successful);
             return true;
         }
         LogMessage("Try Show Rewarded");
@@ -367,7 +366,7 @@ public static partial class ManagerGoogle
             LogMessage("Rewarded No Fill & Try Show interstitial");
             if (ADS.AdsInterop.ShowInterstitialAd())
             {
-                OnInterstitialClosed += successful;
+                SubscribeToNextInterstitialClose(successful);
                 return true;
             }
         }
@@ -381,6 +380,22 @@ public static partial class ManagerGoogle
             fail();
 
         return false;
+    }
+
+    /// <summary>
+    /// The handler removes itself at the first close, so a later interstitial, or the close that a
+    /// refused one raises, does not run success again.
+    /// </summary>
+    private static void SubscribeToNextInterstitialClose(Action successful)
+    {
+        Action once = null;
+        once = () =>
+        {
+            OnInterstitialClosed -= once;
+            if (successful != null)
+                successful();
+        };
+        OnInterstitialClosed += once;
     }
     #endregion
 }

@@ -116,6 +116,7 @@ public class AdsTests
 		Assert.Equal(1, fails);
 		World.Frames(4);
 		Assert.Equal(1, fails);
+		Assert.Equal(1, successes);
 	}
 
 	[Fact]
