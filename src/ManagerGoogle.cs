@@ -97,7 +97,7 @@ public static partial class ManagerGoogle
 		ADS.AdsInterop.OnInterstitialClosed += InterstitialClosed;
 		ADS.AdsInterop.OnRewardedClosed += RewardedClosed;
 		ADS.AdsInterop.OnRewardedCompleted += RewardedComplete;
-		ADS.AdsInterop.OnAdsEnabled += OnAdsEnalbedChanged;
+		ADS.AdsInterop.OnAdsEnabled += OnAdsEnabledChanged;
 
 		// Status tracking is hooked here so readiness is known before the ads manager exists.
 		ADS.AdEventsListener.StaticAwake();
@@ -193,7 +193,7 @@ public static partial class ManagerGoogle
     /// <summary>
     /// Persists the opt-out (0 enabled, 1 disabled) and schedules a prefs save.
     /// </summary>
-    private static void OnAdsEnalbedChanged(bool param)
+    private static void OnAdsEnabledChanged(bool param)
     {
         LogMessage("Ads enable changed to " + param);
 
