@@ -89,14 +89,14 @@ public static partial class ManagerGoogle
     {
         if (ADS.AdsInterop.manager == null)
         {
-            return OBTAVEL.ADS.AdEventsListener.GetSrcReady(src);
+            return ADS.AdEventsListener.GetSrcReady(src);
         }
         return ADS.AdsInterop.manager.IsAdLoaded(src);
     }
 
     public static bool IsBannerReady()
     {
-        return GetSrcReady(ADS.AdType.Banner);
+        return GetSrcReady(AdType.Banner);
     }
 
     public static void HideSmallBanner(bool not_used_arg = true)

@@ -4,7 +4,6 @@ using UnityEngine;
 using OBTAVEL;
 
 using ADS = OBTAVEL.ADS;
-using AdType = OBTAVEL.ADS.AdType;
 
 public static partial class ManagerGoogle
 {
