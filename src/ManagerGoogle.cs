@@ -36,7 +36,7 @@ public static partial class ManagerGoogle
     }
 
     /// <summary>
-    /// Its last time show interstitial.
+    /// Time.time of the last interstitial shown; the gap to the next one counts from it.
     /// </summary>
     static float last_interstitial_time = 0;
     public static event Action OnRewardedShown
@@ -67,7 +67,7 @@ public static partial class ManagerGoogle
 	public static ADS.Core.SmallBannerAdLifecycle small_banner_lifecycle { get; internal set; }
 
     /// <summary>
-    /// Its last time show rewarded video.
+    /// Time.time of the last rewarded video shown.
     /// </summary>
     static float last_rewarded_time = 0;
 

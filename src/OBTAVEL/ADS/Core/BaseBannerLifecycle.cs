@@ -9,7 +9,7 @@ namespace OBTAVEL.ADS.Core
 	/// </summary>
 	public abstract class BaseBannerLifecycle : IFadeCallbackReceiver, IOrderedView
 	{
-		// To precise control for show and hide ads only for current show period of time
+		// One-shot overrides for the next show only; RefreshForCurrentScene clears them.
 		protected int allow_next_show = 0;
 		protected AdPosition next_show_pos = AdPosition.Unknown;
 		protected AdSize next_show_size = null;
@@ -116,7 +116,7 @@ namespace OBTAVEL.ADS.Core
 
 		public bool IsVisible(string scene_name)
 		{
-			// Filter if some story shoult override visibility
+			// An override, when set, decides visibility before the scene does.
 			if (allow_next_show == 0)
 			{
 				// The init scene never shows a banner unless an override forces it.
